@@ -50,6 +50,7 @@ public class CButtonBehaviour : MonoBehaviour
     {
         if(MyButtonAction == 1)
         {
+            CheckIfPlayerHasLoggedIn();
         }
     }
 
@@ -128,7 +129,7 @@ public class CButtonBehaviour : MonoBehaviour
                         PlayerName = Manager_script.PlayerNameInputField.textComponent.text;
                     }
 
-                    MakeHighScore_script.MakeAssemblyHighScore(Manager_script.PlayerNameInputField.text, GameScore.PlayerScore);
+                    MakeHighScore_script.MakeAssemblyHighScore(PlayerName, GameScore.PlayerScore);
                 }
 
 

@@ -85,7 +85,7 @@ public class PlayerMovement : MonoBehaviour {
 
             // Hitting slows movement to 30 percent, but not during the spin power-up, whose timer
             // is positive.
-            if (PlayerSmashNAnimations.PlayerIsHitting_bool == true && SmashScript.TornadoTime < 0f) {
+            if (PlayerSmashNAnimations.PlayerIsHitting_bool == true && SmashScript.TornadoTime <= 0f) {
                 SpeedScaler = 0.3f;
             } else {
                 SpeedScaler = 1.0f;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RagdollPartScript : MonoBehaviour {
 
-	public StairDismount mainScript;
+	public RagdollScript mainScript;
 
 	// Use this for initialization
 	void Start () {

@@ -19,8 +19,12 @@ public class RagdollScript : MonoBehaviour {
     private void Update() {
         // Space permanently hands the body to physics; nothing switches the animator back on.
         if (Input.GetKeyDown(KeyCode.Space)) {
-            SetKinematic(false);
-            GetComponent<Animator>().enabled = false;
+            MakeMeRiggid();
         }
+    }
+
+    public void MakeMeRiggid() {
+        SetKinematic(false);
+        GetComponent<Animator>().enabled = false;
     }
 }

@@ -25,6 +25,12 @@ public class SceneToScene : MonoBehaviour {
 
 	public static int WhatDeviceIsThis;
 
+	// The values WhatDeviceIsThis is compared with.
+	public static class WhatDevice {
+		public const int Web = 0;
+		public const int Oculus = 2;
+	}
+
 	private int NextSceneWillBe;
 
 
