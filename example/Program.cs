@@ -22,7 +22,7 @@ public static class Program
             {
                 if (!Step(words)) Console.WriteLine("can't read that line; skipped");
             }
-            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidOperationException)
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
             {
                 Console.WriteLine("can't read that line (" + e.Message + "); skipped");
             }
@@ -58,7 +58,7 @@ public static class Program
                 Host.Trigger(Find(w[1]), Find(w[2]), w[0] == "enter");
                 return true;
             case "type":
-                Find(w[1]).GetComponent<InputField>().text = string.Join(" ", w.Skip(2));
+                (Find(w[1]).GetComponent<InputField>() ?? throw new ArgumentException(w[1] + " has no input field")).text = string.Join(" ", w.Skip(2));
                 return true;
             case "touch":
                 Input.SetTouch(int.Parse(w[1]), new Vector2(F(w[2]), F(w[3])));

@@ -199,7 +199,7 @@ namespace UnityEngine.UI
     {
         public string text = "";
         public Text textComponent;
-        public bool isFocused;
-        public void ActivateInputField() => isFocused = true;
+        // Typing comes from the host, which sets `text`.
+        public void ActivateInputField() { }
     }
 }
