@@ -37,8 +37,7 @@ public static class Levels
     static T Add<T>(GameObject g, params (string field, object value)[] inspector) where T : Component, new()
     {
         var c = g.AddComponent<T>();
-        foreach (var (field, value) in inspector)
-            typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, value);
+        foreach (var (field, value) in inspector) Set(c, field, value);
         return c;
     }
 

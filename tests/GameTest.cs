@@ -31,6 +31,7 @@ public abstract class GameTest : IDisposable
     protected static GameObject Find(string name) => Host.Find(name);
     protected static T Get<T>(string name) where T : class => Find(name).GetComponent<T>();
     protected static void Click(string button) => Find(button).SendMessage("OnScreenClick");
+    protected static void HitWith(string target, float speed = 1f) => Host.Collide(Find("Weapon"), Find(target), speed);
 
     /// <summary>Asks for a level after the intro's first frame, and runs until its scripts have started.</summary>
     protected static void Enter(int level)

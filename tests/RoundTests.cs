@@ -100,7 +100,7 @@ public class RoundTests : GameTest
     {
         Enter(2);
         Hold(KeyCode.J);
-        Host.Collide(Find("Weapon"), Find("Crate"), 1f);
+        HitWith("Crate");
         Run(0.02f);
         Assert.Equal(100, GameScore.PlayerScore);
         Assert.Equal("100", Get<ScoreBubble>("ScoreBubble").GetComponentsInChildren<Text>()[0].text);
@@ -117,12 +117,12 @@ public class RoundTests : GameTest
     {
         Enter(2);
         Hold(KeyCode.J);
-        Host.Collide(Find("Weapon"), Find("Crate"), 1f);
-        Host.Collide(Find("Weapon"), Find("Crate"), 1f);
+        HitWith("Crate");
+        HitWith("Crate");
         Assert.Equal(100, GameScore.PlayerScore);
         Run(0.5f);
         Hold(KeyCode.J);
-        Host.Collide(Find("Weapon"), Find("Crate"), 1f);
+        HitWith("Crate");
         Run(0.02f);
         Assert.Null(Find("Crate"));
         Assert.Equal(700, GameScore.PlayerScore);
@@ -134,7 +134,7 @@ public class RoundTests : GameTest
     public void NoHitCountsWhenNotSwinging()
     {
         Enter(2);
-        Host.Collide(Find("Weapon"), Find("Crate"), 1f);
+        HitWith("Crate");
         Run(0.02f);
         Assert.Equal(0, GameScore.PlayerScore);
         Assert.Equal(2, Get<HP_DMG_SCORE_Component>("Crate").HP);
@@ -146,8 +146,8 @@ public class RoundTests : GameTest
     {
         Enter(2);
         Hold(KeyCode.J);
-        Host.Collide(Find("Weapon"), Find("Crate"), 1f);
-        Host.Collide(Find("Weapon"), Find("HumanArm"), 1f);
+        HitWith("Crate");
+        HitWith("HumanArm");
         Run(0.02f);
         Assert.Equal(2f, Get<Rigidbody>("HumanArm").velocity.magnitude / Get<Rigidbody>("Crate").velocity.magnitude, 2);
     }

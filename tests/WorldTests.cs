@@ -22,10 +22,10 @@ public class WorldTests : GameTest
     [Fact]
     public void OnlyASwingingWeaponHittingAPartReleasesTheRagdoll()
     {
-        Host.Collide(Find("Weapon"), Find("HumanArm"), 3.6f);
+        HitWith("HumanArm", 3.6f);
         Assert.True(Kinematic("HumanLeg"));
         Hold(KeyCode.J);
-        Host.Collide(Find("Weapon"), Find("HumanArm"), 3.6f);
+        HitWith("HumanArm", 3.6f);
         Assert.False(Kinematic("HumanLeg"));
         Assert.False(Get<Animator>("Human").enabled);
         Assert.Contains("HumanArm collided with Weapon, giving score 400", Printed.ToString());
