@@ -134,8 +134,10 @@ public static class Levels
         Add<WeaponHitsSomething>(weapon, ("WeaponForceAmount", 300f), ("WeaponDamageAmount", 1));
         var dust = Add<ParticleSystem>(Obj("RunDust", player));
         dust.emissionRate = 20f;
+        // The trail is left for the script to find on the weapon, and emits until the script turns it off.
+        Add<MeleeWeaponTrail>(weapon, ("Emit", true));
         var smash = Add<PlayerSmashNAnimations>(player, ("PlayerRigidbody", body), ("PlayerAnimator", animator), ("RunParticles", dust),
-            ("MeeleeTrail_Script", Add<MeleeWeaponTrail>(weapon)), ("WeaponOBJ", weapon), ("WeaponCollieder", Add<CapsuleCollider>(weapon)));
+            ("WeaponOBJ", weapon), ("WeaponCollieder", Add<CapsuleCollider>(weapon)));
         var follower = Obj("PlayerFollower", player, "PlayerFollower", new Vector3(0, 2, -5));
         Add<PlayerMovement>(player, ("SmashScript", smash), ("PlayerRigidBody", body), ("PlayerFollower_OBJ", follower));
         Add<Collider>(Obj("CloseZone", player, "tzClose")).radius = 5f;

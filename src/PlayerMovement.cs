@@ -91,7 +91,8 @@ public class PlayerMovement : MonoBehaviour {
                 SpeedScaler = 1.0f;
             }
 
-            PlayerRigidBody.AddForce(ForceDirection * PlayerSpeed * SpeedScaler);
+            // This runs every rendered frame, so the push is scaled to the share of a physics step.
+            PlayerRigidBody.AddForce(ForceDirection * PlayerSpeed * SpeedScaler * Time.deltaTime / Time.fixedDeltaTime);
 
             // Small stick deflections move the player without turning it.
             if (ForceDirection.sqrMagnitude >= 0.02f) {
@@ -113,7 +114,7 @@ public class PlayerMovement : MonoBehaviour {
                 OppositeDirection = ( new Vector2(PlayerRigidBody.transform.forward.x, PlayerRigidBody.transform.forward.z).normalized -  new Vector2(ForceDirection.x, ForceDirection.z).normalized).sqrMagnitude;
                 if (OppositeDirection > 0.1f) {
                     // Torque scales with the angle, so large mismatches turn faster.
-                    PlayerRigidBody.AddTorque(0, Time.fixedDeltaTime * TorqueTo * 5550, 0);
+                    PlayerRigidBody.AddTorque(0, Time.deltaTime * TorqueTo * 5550, 0);
                 }
             }
         }

@@ -38,6 +38,9 @@ public class PlayerSmashNAnimations : MonoBehaviour {
 
         WeaponEmit_bool = false;
         WeaponCollieder.enabled = false;
+        if (MeeleeTrail_Script == null) {
+            MeeleeTrail_Script = WeaponOBJ.GetComponent<MeleeWeaponTrail>();
+        }
         MeeleeTrail_Script.Emit = false;
     }
 	

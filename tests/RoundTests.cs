@@ -23,12 +23,21 @@ public class RoundTests : GameTest
     {
         Enter(2);
         Hold(KeyCode.D, 1f);
+        float reached = Player.transform.position.x;
         Assert.True(Player.transform.position.x > 3f);
         Assert.True(Player.transform.forward.x > 0.8f);
         Assert.Equal(20f, Get<ParticleSystem>("RunDust").emissionRate);
         Assert.True(Get<Animator>("Player").GetFloat("PlayerVelocity") > 1f);
         Run(2f);
         Assert.Equal(0f, Get<ParticleSystem>("RunDust").emissionRate);
+
+        // At twice the frame rate the push stays the same.
+        Enter(2);
+        Input.SetKey(KeyCode.D, true);
+        for (int frame = 0; frame < 100; frame++) Host.Frame(0.01f);
+        Input.SetKey(KeyCode.D, false);
+        Run(0.02f);
+        Assert.InRange(Player.transform.position.x, reached - 0.3f, reached + 0.3f);
     }
 
     [Fact]
@@ -44,6 +53,7 @@ public class RoundTests : GameTest
     public void SmashSwingsTheWeaponOnceThenTurnsItOff()
     {
         Enter(2);
+        Assert.False(Get<MeleeWeaponTrail>("Weapon").Emit);
         Hold(KeyCode.J);
         Assert.True(WeaponOn);
         Assert.Contains("[audio] play WPN_woosh", Printed.ToString());
