@@ -25,11 +25,11 @@ public class CustomGamejoltHighscore : MonoBehaviour {
     void GetScores() {
         int TableID = 0;
         // Device 0 and any unlisted value keep TableID 0.
-        if (SceneToScene.WhatDeviceIsThis == 0) {
+        if (SceneToScene.WhatDeviceIsThis == SceneToScene.WhatDevice.Web) {
             TableID = 0;
         } else if (SceneToScene.WhatDeviceIsThis == 1) {
             TableID = 83609;
-        } else if (SceneToScene.WhatDeviceIsThis == 2) {
+        } else if (SceneToScene.WhatDeviceIsThis == SceneToScene.WhatDevice.Oculus) {
             TableID = 85159;
         }  else if (SceneToScene.WhatDeviceIsThis == 3) {
             TableID = 85159;

@@ -33,7 +33,7 @@ public class MakeHighScore : MonoBehaviour {
     private static int DeviceTableID () {
         switch (SceneToScene.WhatDeviceIsThis) {
             case 1: return 83609;
-            case 2: case 3: return 85159;
+            case SceneToScene.WhatDevice.Oculus: case 3: return 85159;
             default: return 0;
         }
     }

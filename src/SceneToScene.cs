@@ -50,12 +50,12 @@ public class SceneToScene : MonoBehaviour {
 				Destroy (this.gameObject);
 			} else {
 				AudioController.PlayMusic ("MainMusic");
-				WhatDeviceIsThis = 0; //let the oculus check this out
+				WhatDeviceIsThis = WhatDevice.Web; //let the oculus check this out
 
 
 
 				//check if headset or not and adjust camera stuff accordingly
-				if (WhatDeviceIsThis == 2) { //if 1, PC, if 2, Oculus
+				if (WhatDeviceIsThis == WhatDevice.Oculus) { //if 1, PC, if 2, Oculus
 					OculusRig_OBJ.SetActive (true);
 					OneViewCamera_OBJ.SetActive (false);
 				} else {
