@@ -43,11 +43,11 @@ public class CustomGamejoltHighscore : MonoBehaviour {
                 // The template object is reused as the first row, so n scores give one template
                 // plus n-1 copies.
                 AllScoreElements[0] = ScorePreobject.GetComponent<CustomScoreElement>();
-                AllScoreElements[0].MyValues((1) + ". " + scores[0].PlayerName, scores[0].Value);
+                AllScoreElements[0].MyValues("1. " + scores[0].PlayerName, scores[0].Value);
 
                 //Return the Score
                 for (int i = 1; i < AllScoreElements.Length; i++) {
-                    PreviousInstantiation = Instantiate(ScorePreobject, ScorePreobject.transform.position, Quaternion.identity) as GameObject;
+                    PreviousInstantiation = Instantiate(ScorePreobject, ScorePreobject.transform.position, Quaternion.identity);
                     // Parented under the template's parent so copies sit in the same layout; scale
                     // is reset to 1 after reparenting.
                     PreviousInstantiation.transform.parent = ScorePreobject.transform.parent;

@@ -27,8 +27,7 @@ public class Intro_Logic : MonoBehaviour {
 	}
 
     private void WarningIsGone () {
-        SceneToScene SceneToScene_script;
-        SceneToScene_script = GameObject.FindGameObjectWithTag("SceneToScene").GetComponent<SceneToScene>();
+        SceneToScene SceneToScene_script = GameObject.FindGameObjectWithTag("SceneToScene").GetComponent<SceneToScene>();
 
         SceneToScene_script.GotoNewScene(1);
     }
