@@ -88,7 +88,7 @@ public class CButtonBehaviour : MonoBehaviour
             DDD_ParticleSystem.gameObject.SetActive(false);
             DDD_ParticleSystem.emissionRate = 0;
             // A zero scale hides the root until the button is focused again.
-            DDDRoot_obj.transform.localScale = new Vector3(0, 0, 0);
+            DDDRoot_obj.transform.localScale = Vector3.zero;
             ButtonText.color = ColorOff;
         }
         else 

@@ -51,7 +51,7 @@ public class CustomGamejoltHighscore : MonoBehaviour {
                     // Parented under the template's parent so copies sit in the same layout; scale
                     // is reset to 1 after reparenting.
                     PreviousInstantiation.transform.parent = ScorePreobject.transform.parent;
-                    PreviousInstantiation.transform.localScale = new Vector3(1f, 1f, 1f);
+                    PreviousInstantiation.transform.localScale = Vector3.one;
 
                     AllScoreElements[i] = PreviousInstantiation.GetComponent<CustomScoreElement>();
                     AllScoreElements[i].MyValues((i + 1) + ". " + scores[i].PlayerName, scores[i].Value);

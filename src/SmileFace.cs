@@ -38,7 +38,7 @@ public class SmileFace : MonoBehaviour
         if (LeanTween.isTweening(Mouth))
             LeanTween.cancel(Mouth);
 
-        LeanTween.scale(Mouth, new Vector3(1, 1, 1), 0.5f).setEase(LeanTweenType.easeOutBack);
+        LeanTween.scale(Mouth, Vector3.one, 0.5f).setEase(LeanTweenType.easeOutBack);
     }
 
     void Smile_Off()
