@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 7 to 13: the round, scores and Game Jolt.
+// The round, scores and Game Jolt.
 public class RoundTests : GameTest
 {
     static Rigidbody Player => Get<Rigidbody>("Player");

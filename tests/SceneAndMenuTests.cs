@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1 to 6: scene flow and menus.
+// Scene flow and menus.
 public class SceneAndMenuTests : GameTest
 {
     static Color FaderColor => Get<Renderer>("Fader").material.color;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 14 to 20: the world.
+// The world.
 public class WorldTests : GameTest
 {
     public WorldTests() => Enter(2);
