@@ -34,9 +34,9 @@ public class WeaponHitsSomething : MonoBehaviour {
                         GameScore.IGotScore(100, Coll.contacts[0].point);
 
                         // The contact normal is negated so the push points away from the weapon.
-                        Vector3 FoceVector = Coll.contacts[0].normal * -WeaponForceAmount;
+                        Vector3 ForceVector = Coll.contacts[0].normal * -WeaponForceAmount;
                         ParticleManager.SpawnHitParticlesHere(Coll.contacts[0].point, 0);
-                        Coll.rigidbody.AddForce(FoceVector);
+                        Coll.rigidbody.AddForce(ForceVector);
                         HPDamage_Script.DamageMe(WeaponDamageAmount);
                     }
                 }
@@ -44,9 +44,9 @@ public class WeaponHitsSomething : MonoBehaviour {
                 // Runs regardless of the damage check, so a Human that also has the HP component
                 // is pushed twice, the second time with double force.
                 if (Coll.gameObject.CompareTag("Human")) {
-                    Vector3 FoceVector = Coll.contacts[0].normal * -WeaponForceAmount * 2;
+                    Vector3 ForceVector = Coll.contacts[0].normal * -WeaponForceAmount * 2;
                     ParticleManager.SpawnHitParticlesHere(Coll.contacts[0].point, 0);
-                    Coll.rigidbody.AddForce(FoceVector);
+                    Coll.rigidbody.AddForce(ForceVector);
                 }
             }
         }
