@@ -19,7 +19,6 @@ public abstract class GameTest : IDisposable
         GameScore.PlayerScore = 0;
         PlayerMovement.ControlsAvailable_bool = false;
         PlayerSmashNAnimations.PlayerIsHitting_bool = false;
-        SceneToScene.WhatDeviceIsThis = 0;
         Camera_TouchControl.DragPos = new Vector3[10];
         Levels.Register();
         Host.Load(0);
